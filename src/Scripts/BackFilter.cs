@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class BackFilter : MonoBehaviour {
+
+	void HitRoutine () {
+	}
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class ButtonItem : MonoBehaviour {
+
+	public GameObject pop;
+	
+	// Use this for initialization
+	void Start () {
+		renderer.enabled = false;
+	}
+
+	void Update () {
+		if (G.isGameStart) {
+			renderer.enabled = true;
+		}
+	}
+	
+	void HitRoutine () {
+
+	}
+}

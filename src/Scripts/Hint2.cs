@@ -1,0 +1,29 @@
+using UnityEngine;
+using System.Collections;
+
+public class Hint2 : MonoBehaviour {
+	string[] list  = { "ShowHint", "SelectFree", "SelectPurchase" };
+
+	void HitRoutine () {
+		if (G.isPushHintAnswer) {
+			return;
+		}
+		G.isPushHintAnswer = true;
+		StartCoroutine(wait());
+	}
+
+	IEnumerator wait () {
+		yield return StartCoroutine (TestServer.ins.SubChip(2));
+		while (TestServer.ins.Res == 0){
+			yield return null;
+		}
+		int tmp = 0;
+		if (TestServer.ins.Res == 1){
+			tmp = 1;
+		}
+		GameObject clone = Instantiate(Resources.Load ("Prefabs/" + list[tmp])) as GameObject;
+		clone.transform.position = new Vector3( 0, 0, -11 );
+		
+		Destroy(transform.parent.gameObject);
+	}
+}

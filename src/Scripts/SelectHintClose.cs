@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SelectHintClose : MonoBehaviour {
+
+	void HitRoutine () {
+		G.isBackPause = false;
+		Destroy(transform.parent.gameObject);
+	}
+}

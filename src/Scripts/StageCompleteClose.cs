@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class StageCompleteClose : MonoBehaviour {
+
+	void HitRoutine () {
+		Application.LoadLevel("Title");
+	}
+}
