@@ -16,6 +16,10 @@ public class ButtonItem : MonoBehaviour {
 	}
 	
 	void HitRoutine () {
-
+		if (G.itemSelect == 1) {
+			Instantiate (pop, new Vector3 (0, 0, -11), Quaternion.identity);
+		} else {
+			G.itemSelect = 1;
+		}
 	}
 }

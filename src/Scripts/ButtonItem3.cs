@@ -16,6 +16,10 @@ public class ButtonItem3 : MonoBehaviour {
 	}
 
 	void HitRoutine () {
-
+		if (G.itemSelect == 3) {
+			Instantiate (pop, new Vector3 (0, 0, -11), Quaternion.identity);
+		} else {
+			G.itemSelect = 3;
+		}
 	}
 }

@@ -16,6 +16,10 @@ public class ButtonItem4 : MonoBehaviour {
 	}
 	
 	void HitRoutine () {
-
+		if (G.itemSelect == 4) {
+			Instantiate (pop, new Vector3 (0, 0, -11), Quaternion.identity);
+		} else {
+			G.itemSelect = 4;
+		}
 	}
 }

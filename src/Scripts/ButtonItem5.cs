@@ -16,6 +16,10 @@ public class ButtonItem5 : MonoBehaviour {
 	}
 	
 	void HitRoutine () {
-
+		if (G.itemSelect == 5) {
+			Instantiate (pop, new Vector3 (0, 0, -11), Quaternion.identity);
+		} else {
+			G.itemSelect = 5;
+		}
 	}
 }

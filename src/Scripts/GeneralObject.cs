@@ -589,6 +589,7 @@ public class GeneralObject : MonoBehaviour
 			if (int.Parse (state [10]) == 100) {
 				if (G.stage > G.clearStage) {
 					G.clearStage++;
+					PlayerPrefs.SetInt ("stage", G.clearStage);
 				}
 				G.isNextStage = true;
 			} else if (int.Parse (state [10]) == 101) {
