@@ -52,7 +52,7 @@ public static class Program {
 		return cam;
 	}
 
-	static void Build () {
+	public static void Build () {
 		GameObject indicator = Page ("Indicator", true);
 		indicator.AddComponent<IndicatorAutoDestroy> ();
 		indicator.AddComponent<IndicatorBG> ();
@@ -172,18 +172,18 @@ public static class Program {
 		};
 	}
 
-	static void Run (float seconds) {
+	public static void Run (float seconds) {
 		for (int i = 0; i < Math.Round (seconds * 30); i++) Engine.Frame ();
 	}
 
-	static void Press (Vector3 p) {
+	public static void Press (Vector3 p) {
 		Engine.mousePosition = p;
 		Engine.mouseDown = Engine.mouseHeld = true;
 		Engine.Frame ();
 		Engine.mouseDown = false;
 	}
 
-	static void Release () {
+	public static void Release () {
 		Engine.mouseHeld = false;
 		Engine.mouseUp = true;
 		Engine.Frame ();
@@ -191,7 +191,7 @@ public static class Program {
 	}
 
 	// the screen pixel at the centre of the first live object of that name
-	static Vector3? Centre (string name) {
+	public static Vector3? Centre (string name) {
 		GameObject o = Engine.objects.FirstOrDefault (g => (g.name == name || g.name == name + "(Clone)") && g.activeInHierarchy);
 		if (o == null) {
 			Engine.Print ("no " + name + " here");

@@ -261,7 +261,7 @@ namespace UnityEngine {
 	}
 
 	public class MonoBehaviour : Behaviour {
-		[NonSerialized] internal bool awoken, started;
+		internal bool awoken, started;
 		public Coroutine StartCoroutine (IEnumerator routine) { return Engine.StartCoroutine (this, routine); }
 	}
 
@@ -404,7 +404,7 @@ namespace UnityEngine {
 					Call (mb, "Start");
 				}
 			}
-			foreach (MonoBehaviour mb in all) if (Alive (mb)) Call (mb, "Update");
+			foreach (MonoBehaviour mb in all) if (mb.started && Alive (mb)) Call (mb, "Update");
 			foreach (Coroutine c in routines.ToArray ()) Step (c);
 			labels.Clear ();
 			foreach (MonoBehaviour mb in Behaviours ()) Call (mb, "OnGUI");
@@ -489,8 +489,9 @@ namespace UnityEngine {
 			foreach (KeyValuePair<Object, Object> pair in map) {
 				if (!(pair.Key is Component) || pair.Key is Transform) continue;
 				for (Type t = pair.Key.GetType (); t != typeof (Component); t = t.BaseType) {
+					if (t == typeof (MonoBehaviour)) continue;
 					foreach (FieldInfo f in t.GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-						if (!f.IsNotSerialized) f.SetValue (pair.Value, Remap (f.GetValue (pair.Key), map));
+						f.SetValue (pair.Value, Remap (f.GetValue (pair.Key), map));
 					}
 				}
 			}
