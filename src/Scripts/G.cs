@@ -16,8 +16,8 @@ public static class G {
 	//one entry a stage, index 0 empty; "\\" is a line break
 	public static string[] hintText = { "", "箱は二回たたくと開く\\鍵は扉に使おう", "時計が鳴るまで待とう" };
 	public static string[] hintText2 = { "", "Tap the box twice to open it.\\Use the key on the door.", "Wait for the clock to ring." };
-	public static string[] answerText = { "", "箱を二回たたいて鍵を取る\\鍵を選んで扉をたたく\\光る出口をたたく", "三秒待って出てきた出口をたたく" };
-	public static string[] answerText2 = { "", "Tap the box twice and take the key.\\Select the key and tap the door.\\Tap the shining exit.", "Wait three seconds, then tap the exit that appears." };
+	public static string[] answerText = { "", "箱を二回たたいて鍵を取る\\鍵を選んで扉をたたく\\出口をたたく", "三秒待って出てきた出口をたたく" };
+	public static string[] answerText2 = { "", "Tap the box twice and take the key.\\Select the key and tap the door.\\Then tap the exit.", "Wait three seconds, then tap the exit that appears." };
 	public static string[] storyText = { "", "妖怪の家に閉じ込められた", "次の部屋には古い時計がある\\じっと待つのだ" };
 	public static string[] storyText2 = { "", "You are locked in the yokai's house.", "The next room has an old clock.\\Just wait." };
 

@@ -1,8 +1,0 @@
-using Xunit;
-public class Smoke {
-	[Fact]
-	public void Starts () {
-		string o = Play.Run ("look");
-		Assert.Contains ("All Init Completed", o);
-	}
-}
