@@ -1,6 +1,7 @@
 using Xunit;
 
-// GeneralObject's rules, played through the stages
+// GeneralObject's rules, played through the stages; G's own in this process, beside HintTests' game
+[Collection ("this process")]
 public class RuleTests {
 	[Fact]
 	public void TimerFiresOnlyAfterItsSecondsAndChangesItsLink () {
@@ -32,11 +33,14 @@ public class RuleTests {
 
 	[Fact]
 	public void ItemIsNeededSelectedAndUsedUp () {
-		string[] l = Play.Looks (Play.Run (Play.Start + "; tap line_4; tap line_2; tap line_2; tap line_4; look; tap ButtonItem; tap line_4; look"));
+		string[] l = Play.Looks (Play.Run (Play.Start + "; tap line_4; tap line_2; tap line_2; tap line_4; look; "
+			+ "tap ButtonItem; tap ButtonItem; look; tap PopupItemClose; tap ButtonItem; tap line_4; look"));
 		Assert.Contains ("line_4 sprite=mapping_1_7 ", l[1]);
 		Assert.Contains ("ButtonItem sprite=item1 color=(0.5, 0.5, 0.5, 1)", l[1]);
-		Assert.Contains ("line_4 sprite=mapping_1_8 ", l[2]);
-		Assert.Contains ("ButtonItem sprite=item0 ", l[2]);
+		Assert.Contains ("PopupItem(Clone) sprite=common608", l[2]);
+		Assert.DoesNotContain ("PopupItem", l[3]);
+		Assert.Contains ("line_4 sprite=mapping_1_8 ", l[3]);
+		Assert.Contains ("ButtonItem sprite=item0 ", l[3]);
 	}
 
 	[Fact]
@@ -47,5 +51,18 @@ public class RuleTests {
 		Assert.Contains ("line_10 sprite=mapping_1_22 ", l[1]);
 		Assert.Contains ("line_5 sprite=mapping_1_6 ", l[1]);
 		Assert.Contains ("Clear(Clone)", l[2]);
+	}
+
+	[Fact]
+	public void GravityCountsTheFlaggedAxesInTheirDirection () {
+		G.gx = 0.6f;
+		G.gy = -0.6f;
+		G.gz = 0;
+		Assert.True (G.isInputGravity (0.5f, 0, 0, 1));
+		Assert.False (G.isInputGravity (-0.5f, 0, 0, 1));
+		Assert.True (G.isInputGravity (0.5f, -0.5f, 0.5f, 3));
+		Assert.False (G.isInputGravity (0.5f, 0.5f, 0, 3));
+		Assert.False (G.isInputGravity (0, 0, 0.5f, 4));
+		Assert.True (G.isInputGravity (0, -0.5f, 0.5f, 2));
 	}
 }
