@@ -228,7 +228,7 @@ public static class Program {
 			if (a[0] == "tap" && a.Length == 3) {
 				Press (new Vector3 (float.Parse (a[1]), float.Parse (a[2]), 0));
 				Release ();
-			} else if (a[0] == "tap" && (p = Centre (a[1])) != null) {
+			} else if (a[0] == "tap" && a.Length == 2 && (p = Centre (a[1])) != null) {
 				Press (p.Value);
 				Release ();
 			} else if (a[0] == "drag" && a.Length == 4 && (p = Centre (a[1])) != null) {
@@ -250,7 +250,7 @@ public static class Program {
 				DialogManager.Instance.Press (line.Trim ().Substring (7).Trim ());
 			} else if (a[0] == "look") {
 				Look ();
-			} else if (a[0] != "tap" && a[0] != "drag") {
+			} else if (a.Length == 1 || a[0] != "tap" && a[0] != "drag") {
 				Engine.Print ("unknown command: " + line.Trim ());
 			}
 			Run (1);

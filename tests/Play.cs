@@ -20,6 +20,7 @@ public static class Play {
 			p.StandardInput.Close ();
 			string output = p.StandardOutput.ReadToEnd ();
 			p.WaitForExit ();
+			Xunit.Assert.DoesNotContain ("error: ", output);
 			return output + "PREFS\n" + File.ReadAllText (file);
 		}
 	}

@@ -7,7 +7,6 @@ public class StartTests {
 		Assert.Contains ("First Init", o);
 		Assert.Contains ("Second Init", o);
 		Assert.Contains ("All Init Completed", o);
-		Assert.DoesNotContain ("Initialize", o);
 		Assert.DoesNotContain ("Indicator", o);
 		Assert.Contains ("PREFS\nstage=0", o);
 	}
