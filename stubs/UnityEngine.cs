@@ -19,7 +19,6 @@ namespace UnityEngine {
 	public struct Vector3 {
 		public float x, y, z;
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3 (float x, float y) : this (x, y, 0) {}
 		public static Vector3 zero { get { return new Vector3 (0, 0, 0); } }
 		public static Vector3 operator + (Vector3 a, Vector3 b) { return new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator - (Vector3 a, Vector3 b) { return new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z); }
@@ -33,7 +32,6 @@ namespace UnityEngine {
 	public struct Color {
 		public float r, g, b, a;
 		public Color (float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public Color (float r, float g, float b) : this (r, g, b, 1) {}
 		public static Color white { get { return new Color (1, 1, 1, 1); } }
 		public static Color black { get { return new Color (0, 0, 0, 1); } }
 		public override string ToString () { return "(" + r + ", " + g + ", " + b + ", " + a + ")"; }
@@ -59,7 +57,6 @@ namespace UnityEngine {
 
 	public static class Time {
 		public static float deltaTime { get { return Engine.frameTime; } }
-		public static float time { get { return Engine.time; } }
 	}
 
 	public static class Screen {
@@ -177,7 +174,6 @@ namespace UnityEngine {
 
 		public GameObject gameObject { get { return this; } }
 		public Renderer renderer { get { return GetComponent<Renderer> (); } }
-		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy {
 			get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
@@ -373,13 +369,13 @@ namespace UnityEngine {
 		public static TextWriter Out = Console.Out;
 		public static Dictionary<string, Action> scenes = new Dictionary<string, Action> ();
 		public static Dictionary<string, Object> resources = new Dictionary<string, Object> ();
-		public static string resourcePath = Path.Combine (AppContext.BaseDirectory, "Resources");
+		internal static string resourcePath = Path.Combine (AppContext.BaseDirectory, "Resources");
 		public static bool mouseDown, mouseHeld, mouseUp;
 		public static Vector3 mousePosition, acceleration;
 		public static string key;
 		public static List<string> labels = new List<string> ();
 		public static List<GameObject> objects = new List<GameObject> ();
-		public static float time, frameTime = 1f / 30;
+		internal static float time, frameTime = 1f / 30;
 
 		internal static List<GameObject> building;
 		internal static List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>> ();
