@@ -34,8 +34,8 @@ public static class Program {
 	}
 
 	// a full-screen page; a filter also takes the taps that reach it
-	static GameObject Page (string name, bool filter, float z = 0) {
-		GameObject o = Obj (name, 0, 0, z, null, 480, 800);
+	static GameObject Page (string name, bool filter) {
+		GameObject o = Obj (name, 0, 0, 0, null, 480, 800);
 		if (filter) o.AddComponent<BoxCollider2D> ();
 		return o;
 	}

@@ -194,7 +194,7 @@ namespace UnityEngine {
 
 		public T AddComponent<T> () where T : Component { return (T)AddComponent (typeof (T)); }
 		public Component AddComponent (string type) {
-			return AddComponent (AppDomain.CurrentDomain.GetAssemblies ().Select (a => a.GetType (type) ?? a.GetType ("UnityEngine." + type)).First (t => t != null));
+			return AddComponent (typeof (Component).Assembly.GetType ("UnityEngine." + type));
 		}
 
 		internal Component AddComponent (Type type) {
@@ -428,13 +428,18 @@ namespace UnityEngine {
 			foreach (GameObject o in objects.ToArray ()) if (o.transform.parent == null && !o.keep) Kill (o);
 			Print ("scene: " + scene);
 			if (!scenes.ContainsKey (scene)) throw new ArgumentException ("no scene named " + scene);
+			foreach (GameObject o in Make (scenes[scene])) Wake (o);
+		}
+
+		// the objects that create() makes, live
+		static List<GameObject> Make (Action create) {
 			building = new List<GameObject> ();
-			scenes[scene] ();
-			List<GameObject> built = building;
+			create ();
+			List<GameObject> made = building;
 			building = null;
-			foreach (GameObject o in built) o.live = true;
-			objects.AddRange (built);
-			foreach (GameObject o in built) Wake (o);
+			foreach (GameObject o in made) o.live = true;
+			objects.AddRange (made);
+			return made;
 		}
 
 		static void Kill (Object o) {
@@ -480,7 +485,8 @@ namespace UnityEngine {
 		// a copy of the whole tree, its components' fields as they are now, references inside the tree pointed at the copies
 		internal static GameObject Clone (GameObject original, Vector3? position) {
 			Dictionary<Object, Object> map = new Dictionary<Object, Object> ();
-			GameObject copy = CopyTree (original, null, map);
+			GameObject copy = null;
+			Make (() => copy = CopyTree (original, null, map));
 			copy.name = original.name + "(Clone)";
 			foreach (KeyValuePair<Object, Object> pair in map) {
 				if (!(pair.Key is Component) || pair.Key is Transform) continue;
@@ -492,10 +498,6 @@ namespace UnityEngine {
 				}
 			}
 			if (position.HasValue) copy.transform.position = position.Value;
-			List<GameObject> tree = new List<GameObject> ();
-			Collect (copy, tree);
-			foreach (GameObject o in tree) o.live = true;
-			objects.AddRange (tree);
 			Wake (copy);
 			return copy;
 		}
@@ -527,11 +529,6 @@ namespace UnityEngine {
 			Array b = (Array)a.Clone ();
 			for (int i = 0; i < b.Length; i++) b.SetValue (Remap (a.GetValue (i), map), i);
 			return b;
-		}
-
-		static void Collect (GameObject o, List<GameObject> into) {
-			into.Add (o);
-			foreach (Transform child in o.transform.children) Collect (child.go, into);
 		}
 
 		// runs the body at once up to its first yield; then one step a frame once what it waits for is over
