@@ -71,9 +71,8 @@ public class HintTests {
 	// in this process: the example's scenes, driven a frame at a time, so two taps can come before the first is done
 	[Fact]
 	public void SecondTapOnHintWhilePendingDoesNothing () {
-		string prefs = Path.GetTempFileName ();
-		File.WriteAllText (prefs, "chip=12");
-		Environment.SetEnvironmentVariable ("PLAYERPREFS", prefs);
+		Environment.SetEnvironmentVariable ("PLAYERPREFS", Path.GetTempFileName ());
+		PlayerPrefs.SetInt ("chip", 12);
 		Engine.Out = TextWriter.Null;
 		Program.Build ();
 		Engine.LoadLevel ("Title");

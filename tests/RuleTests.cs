@@ -1,3 +1,7 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
 using Xunit;
 
 // GeneralObject's rules, played through the stages; G's own in this process, beside HintTests' game
@@ -51,6 +55,22 @@ public class RuleTests {
 		Assert.Contains ("line_10 sprite=mapping_1_22 ", l[1]);
 		Assert.Contains ("line_5 sprite=mapping_1_6 ", l[1]);
 		Assert.Contains ("Clear(Clone)", l[2]);
+	}
+
+	// in this process: a stage whose first line has no story column and an object whose kind is left empty
+	[Fact]
+	public void StoryAndKindMayBeLeftOut () {
+		Environment.SetEnvironmentVariable ("PLAYERPREFS", Path.GetTempFileName ());
+		StringWriter o = new StringWriter ();
+		Engine.Out = o;
+		Program.Build ();
+		Engine.LoadLevel ("Title");
+		Program.Run (1);
+		G.wwwText = new string[] { "", "0,0,0,0,0,2", "30,2,6,1,2,,0,0,0,0,0,,,,,,,,,,,," };
+		Engine.LoadLevel ("GamePlay");
+		Program.Run (1);
+		Assert.DoesNotContain ("error: ", o.ToString ());
+		Assert.Equal (new Vector3 (48, -336, -1), Engine.objects.Single (g => g.name == "line_2").transform.position);
 	}
 
 	[Fact]

@@ -5,7 +5,7 @@ public class StartTests {
 	public void StartInitializesOnceAndRemovesItself () {
 		string o = Play.Run ("look");
 		Assert.Contains ("First Init", o);
-		Assert.Contains ("Second Init", o);
+		Assert.Contains ("Second Init\n[AppC] init", o);
 		Assert.Contains ("All Init Completed", o);
 		Assert.DoesNotContain ("Indicator", o);
 		Assert.Contains ("PREFS\nstage=0", o);

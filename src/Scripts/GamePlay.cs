@@ -119,7 +119,7 @@ public class GamePlay : MonoBehaviour {
         if (!G.isContinue) {
             if (strList.Length >= 6)
             {
-                if (Regex.IsMatch(strList[6], @"\d"))
+                if (strList.Length > 6 && Regex.IsMatch(strList[6], @"\d"))
                 {
                     existStory = true;
                     explain.GetComponent<Transform>().FindChild("bg_story").GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("bg_story" + int.Parse(strList[6]));

@@ -435,7 +435,7 @@ public class GeneralObject : MonoBehaviour
 		}
 		
 		//game data(Vector) required
-		if (knownState.Length > 6) {
+		if (knownState.Length > 6 && knownState [5] != string.Empty) {
 			int tmpDouble = int.Parse (knownState [5]);
 			if (tmpDouble > 1000) {
 				//init process type

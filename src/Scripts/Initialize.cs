@@ -26,7 +26,6 @@ public class Initialize : MonoBehaviour
 		G.isTitleInit = true;
         G.isUnlockHint = isUnlockHint;
         G.isAndroidAd = isAndroid;
-        G.isAndroidAd = true;		//for test
 		G.initFinishedPrefab = 0;
 
 		// instantiate all objects and prepare them
