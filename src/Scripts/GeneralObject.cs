@@ -3,7 +3,7 @@ using System.Collections;
 
 public class GeneralObject : MonoBehaviour
 {
-	private int[] animetions    = new int[1];
+	private int[] animations    = new int[1];
 	private SpriteRenderer sr;							//SpriteRenderer
 	private Transform      tf;							//Transform
 
@@ -100,12 +100,12 @@ public class GeneralObject : MonoBehaviour
 		if (animeTimer > animeSpeed) {
 			animeTimer = 0;
 			animeCnt++;
-			if (animeCnt >= animetions.Length-1) {
+			if (animeCnt >= animations.Length-1) {
 				animeCnt = 0;
 			}
 			if (animeCntPast != animeCnt) {
 				animeCntPast = animeCnt;
-				StartCoroutine(ResetCollider(animetions[animeCnt]));
+				StartCoroutine(ResetCollider(animations[animeCnt]));
 			}
 		}
 	}
@@ -327,24 +327,24 @@ public class GeneralObject : MonoBehaviour
 		#region
 		if (stateID == "0") return;
 		string[] strAnime = stateID.Split('|');
-		animetions = new int[1];
+		animations = new int[1];
 		if (strAnime.Length > 2) {
-			animetions = new int[strAnime.Length];
+			animations = new int[strAnime.Length];
 			int cntAnime = 0;
 			foreach(string vAnime in strAnime) {
-				animetions[cntAnime] = int.Parse(vAnime);
+				animations[cntAnime] = int.Parse(vAnime);
 				cntAnime++;
 			}
-			animeSpeed = 0.01f * animetions[animetions.Length-1];
+			animeSpeed = 0.01f * animations[animations.Length-1];
 		} else {
-			animetions[0] = int.Parse(strAnime[0]);
+			animations[0] = int.Parse(strAnime[0]);
 		}
-		if (animetions[0] == 998)
+		if (animations[0] == 998)
         {
             sr.sprite = null;
 		}
         else {
-			StartCoroutine(ResetCollider(animetions[0]));
+			StartCoroutine(ResetCollider(animations[0]));
 		}
 		#endregion
 	}
@@ -364,7 +364,7 @@ public class GeneralObject : MonoBehaviour
 		if (s[0] != string.Empty) {
 			SetStateMappingID(s[0]);
 		}
-		//position setting ok
+		//position setting
 		float px;
 		if (s[1] != string.Empty)
 			px = (float.Parse(s[1]) - 1) * 48;
@@ -385,7 +385,7 @@ public class GeneralObject : MonoBehaviour
 
 		tf.position = new Vector3(px,py,pz);
 		
-		//concreate setting ok
+		//concreate setting
 		if (s[4] != string.Empty) {
 			SetConcreate (int.Parse(s[4]));
 		}
@@ -414,47 +414,47 @@ public class GeneralObject : MonoBehaviour
 			cntState++;
 		}
 		
-		//raw state parse ok
+		//raw state parse
 		SetStateMappingID (knownState[0]) ;
 		
 		#region
-		string[] strAnime;
+		string[] parts;
 		if (knownState.Length > 7) {
-			strAnime = knownState[7].Split ('|');
-			if (strAnime.Length > 1) {
-				if (strAnime[1] == "1") {
+			parts = knownState[7].Split ('|');
+			if (parts.Length > 1) {
+				if (parts[1] == "1") {
 					isDeleteItem = true;
 				}
-				state[7] = strAnime[0];
+				state[7] = parts[0];
 			}
 		}
 		
-		//dummy update ok
+		//reset the gravity vector
 		for (int i=0;i<3;i++) {
 			judgeVec[i] = 0;
 		}
 		
 		//game data(Vector) required
 		if (knownState.Length > 6 && knownState [5] != string.Empty) {
-			int tmpDouble = int.Parse (knownState [5]);
-			if (tmpDouble > 1000) {
+			int gravityType = int.Parse (knownState [5]);
+			if (gravityType > 1000) {
 				//init process type
-				tmpDouble -= 1000;
-				if (tmpDouble > 1000) {
-					tmpDouble -= 1000;
+				gravityType -= 1000;
+				if (gravityType > 1000) {
+					gravityType -= 1000;
 				}
-				judgeGravityFlag = tmpDouble;
-				strAnime = knownState [6].Split ('|');
-				if (strAnime [0] != string.Empty) {
-					judgeVec [0] = float.Parse (strAnime [0]);
+				judgeGravityFlag = gravityType;
+				parts = knownState [6].Split ('|');
+				if (parts [0] != string.Empty) {
+					judgeVec [0] = float.Parse (parts [0]);
 				}
-				if (strAnime.Length >= 2) {
-					if (strAnime [1] != string.Empty) {
-						judgeVec [1] = float.Parse (strAnime [1]);
+				if (parts.Length >= 2) {
+					if (parts [1] != string.Empty) {
+						judgeVec [1] = float.Parse (parts [1]);
 					}
-					if (strAnime.Length == 3) {
-						if (strAnime [2] != string.Empty) {
-							judgeVec [2] = float.Parse (strAnime [2]);
+					if (parts.Length == 3) {
+						if (parts [2] != string.Empty) {
+							judgeVec [2] = float.Parse (parts [2]);
 						}
 					}
 				}
@@ -485,7 +485,7 @@ public class GeneralObject : MonoBehaviour
 		} else if (processType > 1000) { //requires key x y z
 			this.hitType = processType;
 		} else {  //slide
-			this.hitType = int.Parse(knownState[5]) - (int.Parse(knownState[5]) & 1); //init
+			this.hitType = processType - (processType & 1); //init
 				this.slideDx     = 0;
 		}
 	}
@@ -662,9 +662,9 @@ public class GeneralObject : MonoBehaviour
 
         G.animeDB[myname] = mappingID;
 
-		int tmp = mappingID+1;
-		if (tmp >= 500) {
-			sr.sprite = Resources.Load<Sprite> ("common" + tmp + string.Empty);
+		int spriteID = mappingID+1;
+		if (spriteID >= 500) {
+			sr.sprite = Resources.Load<Sprite> ("common" + spriteID);
 		} else {
 			sr.sprite = G.sprites[mappingID];
 		}
@@ -672,13 +672,13 @@ public class GeneralObject : MonoBehaviour
 		yield return 0;
 		gameObject.AddComponent ("BoxCollider2D");
 		//for castom size
-		Vector2 tmpV = GetComponent<BoxCollider2D> ().size;
-		float tmpx = tmpV.x;
-		float tmpy = tmpV.y;
-		if (tmpx < 0.07f)
-			tmpx = 0.07f;
-		if (tmpy < 0.07f)
-			tmpy = 0.07f;
-		GetComponent<BoxCollider2D> ().size = new Vector2 (tmpx, tmpy);
+		Vector2 size = GetComponent<BoxCollider2D> ().size;
+		float width = size.x;
+		float height = size.y;
+		if (width < 0.07f)
+			width = 0.07f;
+		if (height < 0.07f)
+			height = 0.07f;
+		GetComponent<BoxCollider2D> ().size = new Vector2 (width, height);
 	}
 }
