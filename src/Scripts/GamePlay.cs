@@ -158,7 +158,7 @@ public class GamePlay : MonoBehaviour {
 			if (!Regex.IsMatch(strList[0],@"\d")) continue;
 
 			GameObject go = Instantiate(prefab,Vector3.zero,Quaternion.identity) as GameObject;
-			go.gameObject.name = "line_" + j;
+			go.name = "line_" + j;
 			GeneralObject go_script = go.GetComponent <GeneralObject>();
 			go_script.SetState(strList,j);
 		}
@@ -177,12 +177,11 @@ public class GamePlay : MonoBehaviour {
 	
 	void notify ()
     {
-		int stage = G.stage;
-		if (stage == 7)
+		if (G.stage == 7)
 			UnityPlugin.ins.NotifyPid ("2", "7");
 	}
 	
-	static int adCount2 = 0;
+	static int adCount = 0;
 	private void Update () {
 		// has clicked back key
 		if (Input.GetKey("escape") && !G.isAdmobShowing) {
@@ -213,19 +212,19 @@ public class GamePlay : MonoBehaviour {
 				SoundManager.Instance.StopSE();
 				SoundManager.Instance.PlaySE(37);
 
-				adCount2++;
-				if (adCount2 >= 3) {
+				adCount++;
+				if (adCount >= 3) {
 					iAD.instance.interstitial ();
-					adCount2 = 0;
+					adCount = 0;
 				}
 			} else if (G.isContinue) {
 				if (!isContinueInit) {
 					isContinueInit = true;
 					Instantiate(bg_continue,new Vector3(0,0,-9.7f),Quaternion.identity);
-					adCount2++;
-					if (adCount2 >= 3) {
+					adCount++;
+					if (adCount >= 3) {
 						iAD.instance.interstitial ();
-						adCount2 = 0;
+						adCount = 0;
 					}
 				}
 				G.isIndooorsShow = false;
@@ -279,9 +278,9 @@ public class GamePlay : MonoBehaviour {
         {
 			if (hintText == string.Empty)
             {
-				string tmp = G.isJapanese ? G.hintText [G.stage] : G.hintText2 [G.stage];
-				for (int i=0; i<tmp.Length; i++) {
-					hintText += tmp.Substring (i, 1) == "\\" ? "\n" : tmp.Substring (i, 1);
+				string text = G.isJapanese ? G.hintText [G.stage] : G.hintText2 [G.stage];
+				for (int i=0; i<text.Length; i++) {
+					hintText += text.Substring (i, 1) == "\\" ? "\n" : text.Substring (i, 1);
 				}
 			}
 			GUI.Label(G.R(110,300,336,566, camera), hintText, G.newStyle (28, Color.black));
@@ -297,13 +296,13 @@ public class GamePlay : MonoBehaviour {
 			if (answerText == string.Empty) {
 				cntNewLine = 0;
 				scrollPosition.y = 0;
-				string tmp = G.isJapanese ? G.answerText [G.stage] : G.answerText2 [G.stage];
-				for (int i=0; i<tmp.Length; i++) {
-					if (tmp.Substring (i, 1) == "\\") {
+				string text = G.isJapanese ? G.answerText [G.stage] : G.answerText2 [G.stage];
+				for (int i=0; i<text.Length; i++) {
+					if (text.Substring (i, 1) == "\\") {
 						answerText += "\n";
 						cntNewLine++;
 					} else {
-						answerText += tmp.Substring (i, 1);
+						answerText += text.Substring (i, 1);
 					}
 				}
 			}
@@ -321,17 +320,17 @@ public class GamePlay : MonoBehaviour {
             {
 				cntNewLine = 0;
 				scrollPosition.y = 0;
-				var tmp = G.isJapanese ? G.storyText [G.stage] : G.storyText2 [G.stage];
-                for (int i = 0; i < tmp.Length; i++)
+				var text = G.isJapanese ? G.storyText [G.stage] : G.storyText2 [G.stage];
+                for (int i = 0; i < text.Length; i++)
                 {
-                    if (tmp.Substring(i, 1) == "\\")
+                    if (text.Substring(i, 1) == "\\")
                     {
                         storyText += "\n";
                         cntNewLine++;
                     }
                     else
                     {
-                        storyText += tmp.Substring(i, 1);
+                        storyText += text.Substring(i, 1);
                     }
                 }
             }
