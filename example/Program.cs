@@ -221,36 +221,36 @@ public static class Program {
 		Run (1);
 		string line;
 		while ((line = Console.ReadLine ()) != null) {
-			string[] a = line.Split (new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-			if (a.Length == 0) continue;
+			string[] words = line.Split (new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0) continue;
 			Engine.Print ("> " + line.Trim ());
 			Vector3? p;
-			if (a[0] == "tap" && a.Length == 3) {
-				Press (new Vector3 (float.Parse (a[1]), float.Parse (a[2]), 0));
+			if (words[0] == "tap" && words.Length == 3) {
+				Press (new Vector3 (float.Parse (words[1]), float.Parse (words[2]), 0));
 				Release ();
-			} else if (a[0] == "tap" && a.Length == 2 && (p = Centre (a[1])) != null) {
+			} else if (words[0] == "tap" && words.Length == 2 && (p = Centre (words[1])) != null) {
 				Press (p.Value);
 				Release ();
-			} else if (a[0] == "drag" && a.Length == 4 && (p = Centre (a[1])) != null) {
+			} else if (words[0] == "drag" && words.Length == 4 && (p = Centre (words[1])) != null) {
 				Press (p.Value);
 				for (int i = 1; i <= 10; i++) {
-					Engine.mousePosition = p.Value + new Vector3 (float.Parse (a[2]) * i / 10, float.Parse (a[3]) * i / 10, 0);
+					Engine.mousePosition = p.Value + new Vector3 (float.Parse (words[2]) * i / 10, float.Parse (words[3]) * i / 10, 0);
 					Engine.Frame ();
 				}
 				Release ();
-			} else if (a[0] == "tilt" && a.Length == 4) {
-				Engine.acceleration = new Vector3 (float.Parse (a[1]), float.Parse (a[2]), float.Parse (a[3]));
-			} else if (a[0] == "wait" && a.Length == 2) {
-				Run (float.Parse (a[1]));
-			} else if (a[0] == "key" && a.Length == 2) {
-				Engine.key = a[1];
+			} else if (words[0] == "tilt" && words.Length == 4) {
+				Engine.acceleration = new Vector3 (float.Parse (words[1]), float.Parse (words[2]), float.Parse (words[3]));
+			} else if (words[0] == "wait" && words.Length == 2) {
+				Run (float.Parse (words[1]));
+			} else if (words[0] == "key" && words.Length == 2) {
+				Engine.key = words[1];
 				Engine.Frame ();
 				Engine.key = null;
-			} else if (a[0] == "dialog" && a.Length >= 2) {
+			} else if (words[0] == "dialog" && words.Length >= 2) {
 				DialogManager.Instance.Press (line.Trim ().Substring (7).Trim ());
-			} else if (a[0] == "look") {
+			} else if (words[0] == "look") {
 				Look ();
-			} else if (a.Length == 1 || a[0] != "tap" && a[0] != "drag") {
+			} else if (words.Length == 1 || words[0] != "tap" && words[0] != "drag") {
 				Engine.Print ("unknown command: " + line.Trim ());
 			}
 			Run (1);

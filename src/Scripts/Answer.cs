@@ -17,11 +17,11 @@ public class Answer : MonoBehaviour {
 		while (TestServer.ins.Res == 0){
 			yield return null;
 		}
-		int tmp = 0;
+		int page = 0;
 		if (TestServer.ins.Res == 1){
-			tmp = 1;
+			page = 1;
 		}
-		GameObject clone = Instantiate(Resources.Load ("Prefabs/" + list[tmp])) as GameObject;
+		GameObject clone = Instantiate(Resources.Load ("Prefabs/" + list[page])) as GameObject;
 		clone.transform.position = new Vector3( 0, 0, -40 );
 		
 		Destroy(transform.parent.gameObject);

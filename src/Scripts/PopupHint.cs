@@ -53,9 +53,9 @@ public class PopupHint : MonoBehaviour {
 					}
 				);
 			} else {
-				int tmp = Mathf.Abs(current-old);
+				int souls = Mathf.Abs(current-old);
 				DialogManager.Instance.ShowSubmitDialog(
-					"" + tmp + " souls bring you help\n" + tmp + " soulが力を貸してくれた",
+					souls + " souls bring you help\n" + souls + " soulが力を貸してくれた",
 					delegate(bool isRes){
 					}
 				);
