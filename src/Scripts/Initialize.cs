@@ -84,6 +84,6 @@ public class Initialize : MonoBehaviour
 
 		G.isTitleInit = true;
 		//destroy
-		Destroy(transform.gameObject);
+		Destroy(gameObject);
 	}
 }
